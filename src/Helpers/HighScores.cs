@@ -187,11 +187,12 @@ namespace Sudoku.Helpers
         }
 
         /// <summary>
-        /// Rebuilds the six boards, then, only if no save file exists, fills every list with ten
-        /// placeholders and writes them so the load that follows finds a file.
+        /// Rebuilds the six boards and the score lists, then, only if no save file exists, fills
+        /// every list with ten placeholders and writes them so the load that follows finds a file.
         /// </summary>
         public void CheckIfFileExist()
         {
+            finalScores = new FinalScores();
             for (int i = 0; i < 6; i++)
             {
                 finalScores.Difficulty[i] = new TimeLeaderBoard();

@@ -158,7 +158,7 @@ namespace Sudoku.Managers
             {
                 // A finished game clears the saved state and checks for high scores, while an
                 // unfinished one is stored so the player can return to it.
-                if (GameManager.winningType == Managers.GameManager.WinningType.PuzzlesDone || GameManager.winningType == Managers.GameManager.WinningType.BeatOpponentDone || GameManager.winningType == Managers.GameManager.WinningType.PuzzlesCompleted)
+                if (GameManager.winningType == (int)Managers.GameManager.WinningType.Timed || GameManager.winningType == (int)Managers.GameManager.WinningType.Arcade || GameManager.winningType == (int)Managers.GameManager.WinningType.CoOpTimed)
                 {
                     GameManager.GameSaver.CurrentGameState.returnToGame = false;
                     GameManager.GameSaver.CurrentGameState.isGameSaved = false;
@@ -168,10 +168,10 @@ namespace Sudoku.Managers
                         case 0:
                             switch (GameManager.winningType)
                             {
-                                case GameManager.WinningType.PuzzlesDone:
+                                case (int)GameManager.WinningType.Timed:
                                     GameManager.CheckHighScoreTimed(ref GameManager.Player1);
                                     break;
-                                case GameManager.WinningType.BeatOpponentDone:
+                                case (int)GameManager.WinningType.Arcade:
                                     GameManager.CheckHighScoreArcade(ref GameManager.Player1);
                                     break;
                             }
@@ -179,11 +179,11 @@ namespace Sudoku.Managers
                         case 1:
                             switch (GameManager.winningType)
                             {
-                                case GameManager.WinningType.PuzzlesDone:
+                                case (int)GameManager.WinningType.Timed:
                                     GameManager.CheckHighScoreTimed(ref GameManager.Player1);
                                     GameManager.CheckHighScoreTimed(ref GameManager.Player2);
                                     break;
-                                case GameManager.WinningType.BeatOpponentDone:
+                                case (int)GameManager.WinningType.Arcade:
                                     GameManager.CheckHighScoreArcade(ref GameManager.Player1);
                                     GameManager.CheckHighScoreArcade(ref GameManager.Player2);
                                     break;
