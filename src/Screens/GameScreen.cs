@@ -1015,11 +1015,8 @@ namespace Sudoku.Screens
                                     new Color(new Vector4(1, 1, 1, VictoryScreenFade)));
 
 
-                                // The width used for centring comes from OutofTime, while the text
-                                // drawn is BGTime, so the line is centred by the other string's
-                                // width.
                                 size = font2.MeasureString(local_strings.OutofTime + "!");
-                                spriteBatch.DrawString(font2, GameManager.BGTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), Background.Height / 2), Color.LightBlue);
+                                spriteBatch.DrawString(font2, local_strings.OutofTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), Background.Height / 2), Color.LightBlue);
 
                                 size = font2.MeasureString(local_strings.Yourscoreis + ": " + GameManager.Player1.Score.ToString());
 
@@ -1042,8 +1039,8 @@ namespace Sudoku.Screens
                                 // only the tie line.
                                 if (GameManager.Player1.Score > GameManager.Player2.Score)
                                 {
-                                    size = font2.MeasureString(GameManager.BGTime + "!");
-                                    spriteBatch.DrawString(font2, GameManager.BGTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), Background.Height / 2), Color.LightBlue);
+                                    size = font2.MeasureString(local_strings.OutofTime + "!");
+                                    spriteBatch.DrawString(font2, local_strings.OutofTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), Background.Height / 2), Color.LightBlue);
 
                                     size = font2.MeasureString(local_strings.Thewinneris + ": " + GameManager.Player1.GamerTag);
 
@@ -1052,8 +1049,8 @@ namespace Sudoku.Screens
 
                                 if (GameManager.Player2.Score > GameManager.Player1.Score)
                                 {
-                                    size = font2.MeasureString(GameManager.BGTime + "!");
-                                    spriteBatch.DrawString(font2, GameManager.BGTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), Background.Height / 2), Color.LightBlue);
+                                    size = font2.MeasureString(local_strings.OutofTime + "!");
+                                    spriteBatch.DrawString(font2, local_strings.OutofTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), Background.Height / 2), Color.LightBlue);
 
                                     size = font2.MeasureString(local_strings.Thewinneris + ": " + GameManager.Player2.GamerTag);
 
@@ -1062,8 +1059,8 @@ namespace Sudoku.Screens
 
                                 if (GameManager.Player2.Score == GameManager.Player1.Score)
                                 {
-                                    size = font2.MeasureString(GameManager.BGTime + "!");
-                                    spriteBatch.DrawString(font2, GameManager.BGTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), Background.Height / 2), Color.LightBlue);
+                                    size = font2.MeasureString(local_strings.OutofTime + "!");
+                                    spriteBatch.DrawString(font2, local_strings.OutofTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), Background.Height / 2), Color.LightBlue);
 
                                     size = font2.MeasureString(local_strings.Playersaretied + "!");
 
@@ -1127,9 +1124,9 @@ namespace Sudoku.Screens
                             switch (GameManager.gameMode)
                             {
                                 case 0:
-                                    size = font2.MeasureString(GameManager.BGTime + "!");
+                                    size = font2.MeasureString(local_strings.OutofTime + "!");
 
-                                    spriteBatch.DrawString(font2, GameManager.BGTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), Background.Height / 2), Color.LightBlue);
+                                    spriteBatch.DrawString(font2, local_strings.OutofTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), Background.Height / 2), Color.LightBlue);
 
 
                                     size = font2.MeasureString(local_strings.Yourscoreis+": " + GameManager.Player1.Score.ToString());
@@ -1137,9 +1134,9 @@ namespace Sudoku.Screens
                                     spriteBatch.DrawString(font2, local_strings.Yourscoreis + ": " + GameManager.Player1.Score.ToString(), new Vector2((Background.Width / 2) - (int)(size.X / 2f), (Background.Height / 2) + (int)size.Y + 20), Color.LightBlue);
                                     break;
                                 case 1:
-                                    size = font2.MeasureString(GameManager.BGTime + "!");
+                                    size = font2.MeasureString(local_strings.OutofTime + "!");
 
-                                    spriteBatch.DrawString(font2, GameManager.BGTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), (Background.Height / 2) - ((int)size.Y + 20)), Color.LightBlue);
+                                    spriteBatch.DrawString(font2, local_strings.OutofTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), (Background.Height / 2) - ((int)size.Y + 20)), Color.LightBlue);
 
 
                                     size = font2.MeasureString(GameManager.Player1.GamerTag + "'s "+local_strings.scoreis+": " + GameManager.Player1.Score.ToString());
@@ -1205,8 +1202,8 @@ namespace Sudoku.Screens
                                     new Color(new Vector4(1, 1, 1, VictoryScreenFade)));
 
 
-                        size = font2.MeasureString(GameManager.BGTime + "!");
-                        spriteBatch.DrawString(font2, GameManager.BGTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), Background.Height / 2), Color.LightBlue);
+                        size = font2.MeasureString(local_strings.OutofTime + "!");
+                        spriteBatch.DrawString(font2, local_strings.OutofTime + "!", new Vector2((Background.Width / 2) - (int)(size.X / 2f), Background.Height / 2), Color.LightBlue);
 
 
                         size = font2.MeasureString(local_strings.Yourscoreis + ": " + GameManager.Player1.Score.ToString());

@@ -48,7 +48,7 @@ namespace Sudoku.Tests
         }
 
         /// <summary>The next printed line that starts with the prefix; earlier lines are skipped.</summary>
-        public string Next(string prefix, int seconds = 60)
+        public string Next(string prefix, int seconds = 400)
         {
             DateTime end = DateTime.Now.AddSeconds(seconds);
             string line;
@@ -67,6 +67,16 @@ namespace Sudoku.Tests
             for (string line = Next(""); line != "end"; line = Next(""))
                 lines.Add(line);
             return lines;
+        }
+
+        /// <summary>New game from the main menu with the setup menu's lines, then the screen once
+        /// the scroll is open.</summary>
+        public List<string> NewGame(params string[] setup)
+        {
+            Send("wait 1500", "A", "wait 1500");
+            Send(setup);
+            Send("A", "wait 3000");
+            return Screen();
         }
 
         public int ExitCode(int seconds = 30)

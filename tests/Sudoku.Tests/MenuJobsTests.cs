@@ -47,5 +47,70 @@ namespace Sudoku.Tests
                 Assert.Equal(0, game.ExitCode());
             }
         }
+    
+        [Fact]
+        public void OptionsSetTheVolumesAndTheNextStartLoadsThem()
+        {
+            string home;
+            using (GameProcess game = new GameProcess())
+            {
+                home = game.Home;
+                game.Send("wait 1500", "Down", "Down", "Down", "A", "wait 1500");
+                Assert.Contains("draw Menus/English/AudioMenuBarItems dest 475,350,200,40 src 1000,0,200,40 color 255,255,255,255", game.Screen());
+                game.Send("Left", "Left", "Down", "Left", "Left", "Left", "Left", "Left", "B", "wait 1500");
+                Assert.Contains(game.Screen(), l => l.StartsWith("draw Menus/English/MainLogo "));
+                XDocument options = XDocument.Load(Path.Combine(game.SaveFolder, "GameOptions.xml"));
+                Assert.Equal("3", options.Root.Element("effectVolume").Value);
+                Assert.Equal("0", options.Root.Element("musicVolume").Value);
+            }
+            using (GameProcess game = new GameProcess(home))
+            {
+                game.Send("wait 1500", "Down", "Down", "Down", "A", "wait 1500");
+                var screen = game.Screen();
+                Assert.Contains("draw Menus/English/AudioMenuBarItems dest 475,350,200,40 src 600,0,200,40 color 255,255,255,255", screen);
+                Assert.Contains("draw Menus/English/AudioMenuBarItems dest 475,425,200,40 src 0,0,200,40 color 128,128,128,255", screen);
+            }
+        }
+
+        [Fact]
+        public void HighScoresShowWhatAGameRecordedAfterARestart()
+        {
+            string home;
+            using (GameProcess game = new GameProcess())
+            {
+                home = game.Home;
+                Board board = new Board(game.NewGame("Down", "Left", "Left"), 365, 105);
+                game.Send(board.Fill(board.Solution()).ToArray());
+                game.Send("wait 300", "Start", "wait 200");
+                game.Screen();
+            }
+            using (GameProcess game = new GameProcess(home))
+            {
+                game.Send("wait 1500", "Down", "Down", "Down", "Down", "A", "wait 1500");
+                var times = game.Screen();
+                Assert.Contains(times, l => l.StartsWith("draw highscores/English/besttime "));
+                Assert.Contains(times, l => l.StartsWith("text 545,228 ") && l.EndsWith("\"Guest 1\""));
+                game.Send("Right");
+                Assert.DoesNotContain(game.Screen(), l => l.EndsWith("\"Guest 1\""));
+                game.Send("Down");
+                Assert.Contains(game.Screen(), l => l.StartsWith("draw highscores/English/infobox "));
+                game.Send("Down");
+                Assert.Contains(game.Screen(), l => l.StartsWith("draw highscores/English/bestscore "));
+                game.Send("B", "wait 1500");
+                Assert.Contains(game.Screen(), l => l.StartsWith("draw Menus/English/MainLogo "));
+            }
+        }
+
+        [Fact]
+        public void CreditsReturnToTheMenu()
+        {
+            using (GameProcess game = new GameProcess())
+            {
+                game.Send("wait 1500", "Down", "Down", "Down", "Down", "Down", "A", "wait 1500");
+                Assert.Contains(game.Screen(), l => l.StartsWith("draw Menus/credits "));
+                game.Send("Y", "wait 1500");
+                Assert.Contains(game.Screen(), l => l.StartsWith("draw Menus/English/MainLogo "));
+            }
+        }
     }
 }
