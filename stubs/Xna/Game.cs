@@ -4,7 +4,9 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Runtime.CompilerServices;
+using System.Text;
 using System.Threading;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
@@ -94,16 +96,18 @@ namespace Microsoft.Xna.Framework
         public void ApplyChanges() { }
     }
 
-    /// <summary>Prints the stand-in's lines on standard output.</summary>
+    /// <summary>Prints the stand-in's lines on standard output, in UTF-8.</summary>
     internal static class Printer
     {
+        static readonly TextWriter output = new StreamWriter(Console.OpenStandardOutput(), new UTF8Encoding(false));
+
         internal static void Write(params string[] lines)
         {
-            lock (Console.Out)
+            lock (output)
             {
                 foreach (string line in lines)
-                    Console.Out.WriteLine(line);
-                Console.Out.Flush();
+                    output.WriteLine(line);
+                output.Flush();
             }
         }
     }

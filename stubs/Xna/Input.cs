@@ -8,6 +8,8 @@
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;
+using System.IO;
+using System.Text;
 using System.Threading;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
@@ -81,7 +83,8 @@ namespace Microsoft.Xna.Framework.Input
         {
             if (reader == null)
             {
-                reader = new Thread(() => { string line; while ((line = Console.In.ReadLine()) != null) lines.Enqueue(line); }) { IsBackground = true };
+                TextReader input = new StreamReader(Console.OpenStandardInput(), Encoding.UTF8);
+                reader = new Thread(() => { string line; while ((line = input.ReadLine()) != null) lines.Enqueue(line); }) { IsBackground = true };
                 reader.Start();
             }
             bool released = false;

@@ -50,16 +50,22 @@ namespace Sudoku.Tests
         /// cell, dial the digit from the one it opens with and write it.</summary>
         public IEnumerable<string> Write(int toCol, int toRow, int value)
         {
-            List<string> lines = new List<string>();
-            Steps(lines, toCol - col, "Right", "Left");
-            Steps(lines, toRow - row, "Down", "Up");
-            col = toCol;
-            row = toRow;
+            List<string> lines = Move(toCol, toRow);
             lines.Add(pad + "A");
             int from = Entries[col, row] ?? 1;
             Steps(lines, value - from, "Up", "Down");
             lines.Add(pad + "A");
             Entries[col, row] = value;
+            return lines;
+        }
+
+        public List<string> Move(int toCol, int toRow)
+        {
+            List<string> lines = new List<string>();
+            Steps(lines, toCol - col, "Right", "Left");
+            Steps(lines, toRow - row, "Down", "Up");
+            col = toCol;
+            row = toRow;
             return lines;
         }
 

@@ -36,7 +36,7 @@ namespace Sudoku.Tests
             info.EnvironmentVariables["HOME"] = Home;
             info.EnvironmentVariables["LANG"] = language;
             process = Process.Start(info);
-            process.OutputDataReceived += (sender, e) => { if (e.Data != null) output.Add(e.Data); };
+            process.OutputDataReceived += (sender, e) => { if (e.Data != null) output.Add(e.Data); else output.CompleteAdding(); };
             process.BeginOutputReadLine();
         }
 

@@ -112,5 +112,19 @@ namespace Sudoku.Tests
                 Assert.Contains(game.Screen(), l => l.StartsWith("draw Menus/English/MainLogo "));
             }
         }
+    
+        [Fact]
+        public void AJapaneseCultureTakesTheJapaneseStringsAndArt()
+        {
+            using (GameProcess game = new GameProcess(language: "ja_JP.UTF-8"))
+            {
+                game.Send("wait 1500", "A", "wait 1500");
+                var screen = game.Screen();
+                Assert.Contains(screen, l => l.StartsWith("draw Menus/Japanese/singleplayer "));
+                Assert.Contains(screen, l => l.Contains("\"体験版の残り時間: 29"));
+                game.Send("B", "wait 1500", "Back");
+                Assert.Equal("messagebox \"よろしいですか？\" \"ゲームを終了しますか？\" buttons: 0=ゲームを終了する 1=キャンセル focus 1", game.Next("messagebox "));
+            }
+        }
     }
 }
