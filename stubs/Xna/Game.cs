@@ -35,7 +35,7 @@ namespace Microsoft.Xna.Framework
 
     public class Game : IDisposable
     {
-        internal static readonly TimeSpan FrameTime = TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60);
+        static readonly TimeSpan FrameTime = TimeSpan.FromTicks(TimeSpan.TicksPerSecond / 60);
 
         internal GraphicsDeviceManager graphicsDeviceManager;
         bool exiting;

@@ -90,13 +90,13 @@ namespace Microsoft.Xna.Framework.Graphics
 
     public struct VertexPositionTexture
     {
-        public Vector3 Position;
-        public Vector2 TextureCoordinate;
+        readonly Vector3 position;
+        readonly Vector2 textureCoordinate;
 
         public VertexPositionTexture(Vector3 position, Vector2 textureCoordinate)
         {
-            Position = position;
-            TextureCoordinate = textureCoordinate;
+            this.position = position;
+            this.textureCoordinate = textureCoordinate;
         }
 
         public static readonly VertexElement[] VertexElements = new VertexElement[2];

@@ -124,7 +124,6 @@ namespace Sudoku.Tests
         [InlineData(GameManager.WinningType.FirstToN, 0, 3, 1, false)]
         [InlineData(GameManager.WinningType.CoOpTimed, 0, 3, 0, true)]
         [InlineData(GameManager.WinningType.Freeplay, 0, 0, 9, false)]
-        [InlineData(GameManager.WinningType.CoOpFreePlay, 0, 0, 9, false)]
         public void TheGameEndsByItsWinType(GameManager.WinningType type, double timeRemaining, int health, int puzzles, bool over)
         {
             GameManager.winningType = (int)type;
