@@ -350,6 +350,8 @@ namespace Sudoku.Managers
         /// </summary>
         public static bool GetPuzzleFromQueue(ref PlayerClass player)
         {
+            // The worker thread adds to the queue under the same lock.
+            lock (player.PuzzleQueue)
             if (player.PuzzleQueue.Count > 0)
             {
                 player.Puzzle = player.PuzzleGen.CopyPuzzle(player.PuzzleQueue[0].Puzzle, player.Puzzle);
@@ -375,6 +377,7 @@ namespace Sudoku.Managers
         /// </summary>
         public static bool GetPuzzleFromQueueCoOp(ref PlayerClass player)
         {
+            lock (player.PuzzleQueue)
             if (player.PuzzleQueue.Count > 0)
             {
                 //Player 1

@@ -57,7 +57,8 @@ namespace Sudoku.Managers
                     }
                     try
                     {
-                        player.PuzzleQueue.Add(newPuzzle);
+                        lock (player.PuzzleQueue)
+                            player.PuzzleQueue.Add(newPuzzle);
                     }
                     catch
                     {

@@ -17,6 +17,7 @@ namespace Sudoku.Tests
     {
         readonly Process process;
         readonly BlockingCollection<string> output = new BlockingCollection<string>();
+        readonly StringBuilder errors = new StringBuilder();
 
         public string Home { get; }
         public string SaveFolder { get { return Path.Combine(Home, "SavedGames", "Sudoku", "AllPlayers", "CouplesSudokuGameSaves"); } }
@@ -31,13 +32,17 @@ namespace Sudoku.Tests
                 UseShellExecute = false,
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,
+                RedirectStandardError = true,
                 StandardOutputEncoding = Encoding.UTF8,
             };
             info.EnvironmentVariables["HOME"] = Home;
             info.EnvironmentVariables["LANG"] = language;
+            info.EnvironmentVariables["MONO_THREADS_SUSPEND"] = "hybrid";
             process = Process.Start(info);
             process.OutputDataReceived += (sender, e) => { if (e.Data != null) output.Add(e.Data); else output.CompleteAdding(); };
+            process.ErrorDataReceived += (sender, e) => { lock (errors) errors.AppendLine(e.Data); };
             process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
         }
 
         public void Send(params string[] lines)
@@ -55,7 +60,9 @@ namespace Sudoku.Tests
             while (output.TryTake(out line, Math.Max(0, (int)(end - DateTime.Now).TotalMilliseconds)))
                 if (line.StartsWith(prefix))
                     return line;
-            throw new TimeoutException("no line starting with \"" + prefix + "\"");
+            process.WaitForExit(5000);
+            lock (errors)
+                throw new TimeoutException("no line starting with \"" + prefix + "\"\n" + (process.HasExited ? "exit " + process.ExitCode : "running") + "\n" + errors);
         }
 
         /// <summary>The draws of the last frame, after every line sent before.</summary>
