@@ -9,6 +9,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using Microsoft.Xna.Framework.GamerServices;
@@ -115,7 +116,7 @@ namespace Microsoft.Xna.Framework.Input
             if (words.Length > 1 && int.TryParse(words[0], out number) && number >= 1 && number <= 4)
             {
                 pad = number - 1;
-                words = line.Trim().Substring(words[0].Length).Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                words = words.Skip(1).ToArray();
                 GamePad.States[pad].IsConnected = true;
             }
             if (words.Length == 0)
