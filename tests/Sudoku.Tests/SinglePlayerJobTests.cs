@@ -38,7 +38,7 @@ namespace Sudoku.Tests
                 Assert.Equal("Guest 1", best.Element("Name").Value);
             }
         }
-    
+
         [Fact]
         public void DifficultyZeroShowsTheSixTutorialPagesThenStartsTheGame()
         {
