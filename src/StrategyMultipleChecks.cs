@@ -20,9 +20,7 @@ namespace Sudoku
             {
                 for (int j = 0; j < 9; j++)
                 {
-                    // Holes are searched for as 0, while the generator marks them with null, so on
-                    // generated puzzles this list stays empty after the forward pass.
-                    if (grid[i, j] == 0)
+                    if (grid[i, j] == null)
                     {
                         int nb = 0;
                         // Counting stops at 2, so nbSol tells apart 0, 1 and "several" candidates.
@@ -42,14 +40,14 @@ namespace Sudoku
             holes.Sort(new System.Comparison<Puzzle.Hole>(Puzzle.Hole.HoleCompare));
             foreach (Puzzle.Hole h in holes)
             {
-                if (grid[h.x, h.y] == 0)
+                if (grid[h.x, h.y] == null)
                 {
                     int seedval = initSeed;
                     if (initSeed == -1)
                         seedval = rnd.Next(0, 9);
-                    // k runs from 1 to 8, so only 8 of the 9 digits are tried. For example, seed 0
-                    // tries 2 to 9, and digit 1 is skipped.
-                    for (int k = 1; k < 9; k++)
+                    // k runs from 1 to 9, so all 9 digits are tried. For example, seed 0 tries 2
+                    // to 9, then 1.
+                    for (int k = 1; k < 10; k++)
                     {
                         if (IsPossible(grid, h.x, h.y, (k + seedval) % 9 + 1))
                         {
@@ -62,7 +60,7 @@ namespace Sudoku
                                 break;
                             }
                             else
-                                grid[h.x, h.y] = 0;
+                                grid[h.x, h.y] = null;
                         }
                     }
                 }

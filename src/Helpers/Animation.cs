@@ -278,7 +278,7 @@ namespace Sudoku.Helpers
                 if (Playing)
                 {
                     // Draw a spritesheet animation if animated.
-                    spriteBatch.Draw(texture, Location, new Rectangle(0, CurrentFrame * (texture.Height / TotalFrames), texture.Width, texture.Height / TotalFrames), new Color(new Vector4(Color.R, Color.G, Color.B, CurrentFade)), CurrentRotation, new Vector2(texture.Width >> 1, texture.Height / TotalFrames >> 1), CurrentScale, SpriteEffects.None, 1.0f);
+                    spriteBatch.Draw(texture, Location, new Rectangle(0, CurrentFrame * (texture.Height / TotalFrames), texture.Width, texture.Height / TotalFrames), new Color(new Vector4(Color.R / 255f, Color.G / 255f, Color.B / 255f, CurrentFade)), CurrentRotation, new Vector2(texture.Width >> 1, texture.Height / TotalFrames >> 1), CurrentScale, SpriteEffects.None, 1.0f);
                 }
                 else
                 {
@@ -288,7 +288,7 @@ namespace Sudoku.Helpers
                     if(StopAniFade > 0f)
                     {
                         StopAniFade -= TransitionSpeed * (float)GameManager.gameTime.ElapsedGameTime.TotalMilliseconds;
-                        spriteBatch.Draw(texture, Location, new Rectangle(0, CurrentFrame * (texture.Height / TotalFrames), texture.Width, texture.Height / TotalFrames), new Color(new Vector4(Color.R, Color.G, Color.B, StopAniFade)), CurrentRotation, new Vector2(texture.Width >> 1, texture.Height / TotalFrames >> 1), CurrentScale, SpriteEffects.None, 1.0f);
+                        spriteBatch.Draw(texture, Location, new Rectangle(0, CurrentFrame * (texture.Height / TotalFrames), texture.Width, texture.Height / TotalFrames), new Color(new Vector4(Color.R / 255f, Color.G / 255f, Color.B / 255f, StopAniFade)), CurrentRotation, new Vector2(texture.Width >> 1, texture.Height / TotalFrames >> 1), CurrentScale, SpriteEffects.None, 1.0f);
                     }
                 }
             }

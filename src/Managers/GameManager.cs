@@ -335,8 +335,10 @@ namespace Sudoku.Managers
                         }
                         #endregion
 
-                        // Cleared so the score is given once per solved puzzle.
+                        // Cleared so the score is given once per solved puzzle, and the next
+                        // puzzle's bonus counts only its own penalised cells.
                         player.Solved = false;
+                        player.PenaltyScore = 0;
                         player.Scroll.IsAnimating = true;
                         player.Scroll.IsOpening = false;
                     }

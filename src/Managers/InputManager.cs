@@ -606,9 +606,14 @@ namespace Sudoku.Managers
                             GameManager.Player2.playerIndex = (int)gamer.PlayerIndex;
                             GameManager.Player2.GamerTag = gamer.Gamertag;
                             GameManager.Player2.gameDefaults = gamer.GameDefaults;
-                            // Unlike the other profile fetches, this call is not wrapped in
-                            // try/catch.
-                            GameManager.Player2.picture = gamer.GetProfile().GamerPicture;
+                            try
+                            {
+                                GameManager.Player2.picture = gamer.GetProfile().GamerPicture;
+                            }
+                            catch
+                            {
+                                GameManager.Player2.picture = null;
+                            }
                         }
                     }
                     // Player2 falls back to a guest profile when no gamer is signed in on pad x.

@@ -287,11 +287,11 @@ namespace Sudoku.Managers
 
             if (GameExiting)
             {
-                // After Dispose runs, the rest of this Update still executes on the disposed
-                // manager.
+                // Nothing else of this Update runs on the disposed manager.
                 current.SetFocus(Content, false, graphics);
                 this.Dispose();
                 this.Exit();
+                return;
             }
             if (fade > 0)
             {
@@ -467,6 +467,9 @@ namespace Sudoku.Managers
                 if (disposing)
                 {
                     UnloadContent();
+                    vertexBuffer.Dispose();
+                    vertexDeclaration.Dispose();
+                    spriteBatch.Dispose();
                 }
 
                 // Indicate that the instance has been disposed.

@@ -79,6 +79,8 @@ namespace Sudoku.Managers
     /// </summary>
     public class Solution
     {
+        private readonly Random quarterRandom = new Random();
+
         public class Hole
         {
             public int x;
@@ -182,9 +184,9 @@ namespace Sudoku.Managers
         /// </summary>
         public bool GenQuarter(int?[,] solution, int a, int b)
         {
-            // A new Random per call is seeded from the clock, so calls close together can repeat
-            // the same sequence.
-            Random rand = new Random();
+            // One Random for all calls, so the retries draw new values instead of repeating the
+            // sequence of a clock seed taken in the same tick.
+            Random rand = quarterRandom;
             a = a * 3;
             b = b * 3;
             List<int> nb = new List<int>(9);

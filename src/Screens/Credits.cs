@@ -64,6 +64,7 @@ namespace Sudoku.Screens
 
             if (focus)
             {
+                if (spriteBatch != null) spriteBatch.Dispose();
                 spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
 
                 Title = Content.Load<Texture2D>("Menus/credits");

@@ -80,8 +80,9 @@ namespace Sudoku.Screens
             if (focus)
             {
                 #region Load Resources
-                // A new SpriteBatch is made on every focus gain, and the animations created below
-                // capture it by ref.
+                // A new SpriteBatch is made on every focus gain, the last one disposed, and the
+                // animations created below capture it by ref.
+                if (spriteBatch != null) spriteBatch.Dispose();
                 spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
 
                 font = Content.Load<SpriteFont>("Fonts/Arial");
@@ -134,11 +135,10 @@ namespace Sudoku.Screens
                     GameManager.Player1 = GameManager.GameSaver.CurrentGameState.Player1;
                     GameManager.Player2 = GameManager.GameSaver.CurrentGameState.Player2;
 
-                    // The Player2 thread starts only when gameMode is 1. gameMode is read before
-                    // it is restored from the save a few lines below.
+                    // The Player2 thread starts only when the saved gameMode is 1.
                     GameManager.CreatePuzzleThread(ref GameManager.Player1);
 
-                    if (GameManager.gameMode == 1)
+                    if (GameManager.GameSaver.CurrentGameState.gameMode == 1)
                     {
                         GameManager.CreatePuzzleThread(ref GameManager.Player2);
                     }
@@ -202,7 +202,7 @@ namespace Sudoku.Screens
                 }
                 #endregion
                 #region signedin event
-                // Handlers added here receive every sign-in while the event stays subscribed.
+                // The handler added here is removed again when the screen loses focus.
                 SignedInGamer.SignedIn += new EventHandler<SignedInEventArgs>(SignedInGamer_SignedIn);
                 #endregion
                 #region set values
@@ -217,6 +217,7 @@ namespace Sudoku.Screens
             }
             else
             {
+                SignedInGamer.SignedIn -= new EventHandler<SignedInEventArgs>(SignedInGamer_SignedIn);
                 // ThreadRunning is cleared before Abort, so a thread that checks the flag can stop
                 // on its own.
                 switch (GameManager.gameMode)

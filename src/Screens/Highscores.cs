@@ -67,6 +67,7 @@ namespace Sudoku.Screens
             if (focus)
             {
 
+                if (spriteBatch != null) spriteBatch.Dispose();
                 spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
                 scores = Content.Load<SpriteFont>("Fonts/Arial");
                 font = Content.Load<SpriteFont>("Fonts/Cartoon");

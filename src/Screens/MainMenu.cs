@@ -85,6 +85,7 @@ namespace Sudoku.Screens
 
             if (focus == true)
             {
+                if (spriteBatch != null) spriteBatch.Dispose();
                 spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
                 font = Content.Load<SpriteFont>("Fonts/Arial");
                 // The item strip and the logo are loaded per language. The other textures are

@@ -69,6 +69,7 @@ namespace Sudoku.Screens
             this.graphics = _graphics;
             if (focus == true)
             {
+                if (this.spriteBatch != null) this.spriteBatch.Dispose();
                 this.spriteBatch = new SpriteBatch(this.graphics.GraphicsDevice);
                 this.font = Content.Load<SpriteFont>("Fonts/Cartoon");
                 this.MenuBar = Content.Load<Texture2D>("Menus/MenuBar");

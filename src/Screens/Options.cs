@@ -67,6 +67,7 @@ namespace Sudoku.Screens
             graphics = _graphics;
             if (focus == true)
             {
+                if (spriteBatch != null) spriteBatch.Dispose();
                 spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
                 font = Content.Load<SpriteFont>("Fonts/Cartoon");
 

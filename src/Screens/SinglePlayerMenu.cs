@@ -68,6 +68,7 @@ namespace Sudoku.Screens
 
             if (focus)
             {
+                if (spriteBatch != null) spriteBatch.Dispose();
                 spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
                 font = Content.Load<SpriteFont>("Fonts/Cartoon");
 

@@ -77,6 +77,7 @@ namespace Sudoku.Screens
 
             if (focus)
             {
+                if (spriteBatch != null) spriteBatch.Dispose();
                 spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
 
                 howtoplay_arcade = Content.Load<Texture2D>("Tutorial/howtoplay_arcade");

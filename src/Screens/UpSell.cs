@@ -55,6 +55,7 @@ namespace Sudoku.Screens
             {
                 // Set on every focus gain, so GameManager can tell this screen has been shown.
                 GameManager.TriggeredUpSell = true;
+                if (spriteBatch != null) spriteBatch.Dispose();
                 spriteBatch = new SpriteBatch(graphics.GraphicsDevice);
                 Title = Content.Load<Texture2D>("Menus/" + GameManager.defaultLanguage + "/UpSell");
                 pressb = Content.Load<Texture2D>("Menus/" + GameManager.defaultLanguage + "/pressb");

@@ -106,6 +106,8 @@ namespace Microsoft.Xna.Framework.Graphics
     public class VertexDeclaration
     {
         public VertexDeclaration(GraphicsDevice graphicsDevice, VertexElement[] elements) { }
+
+        public void Dispose() { }
     }
 
     public class VertexBuffer
@@ -115,6 +117,8 @@ namespace Microsoft.Xna.Framework.Graphics
         public VertexBuffer(GraphicsDevice graphicsDevice, Type vertexType, int elementCount, BufferUsage usage) { }
 
         public void SetData<T>(T[] data) { this.data = data; }
+
+        public void Dispose() { }
     }
 
     public class RenderTarget2D : IDisposable
@@ -209,6 +213,8 @@ namespace Microsoft.Xna.Framework.Graphics
         static long frameNumber;
 
         public SpriteBatch(GraphicsDevice graphicsDevice) { }
+
+        public void Dispose() { }
 
         internal static void BeginFrame() { lock (gate) drawing = new List<string>(); }
 

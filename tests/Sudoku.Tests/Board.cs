@@ -38,11 +38,11 @@ namespace Sudoku.Tests
 
         public int Count { get { return Givens.Cast<int?>().Count(v => v.HasValue); } }
 
-        /// <summary>The solution, found with the game's own forward solver.</summary>
+        /// <summary>The solution, found with the game's own solver.</summary>
         public int?[,] Solution()
         {
             int?[,] grid = (int?[,])Givens.Clone();
-            new StrategyForward().Solve(grid);
+            new StrategyMultipleChecks().Solve(grid);
             return grid;
         }
 

@@ -43,6 +43,7 @@ namespace Sudoku.Tests
             Assert.Equal(1, player.PuzzleCount);
             Assert.Equal(0, player.Experience);
             Assert.False(player.Solved);
+            Assert.Equal(0, player.PenaltyScore);
         }
 
         [Fact]
