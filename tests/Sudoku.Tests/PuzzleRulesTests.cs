@@ -63,11 +63,12 @@ namespace Sudoku.Tests
         {
             const string puzzle = "625.....347..52..63..9...25.64123.79513.97862.975.83.11....9.5.938...21..562..93.";
             const string solution = "625781493479352186381946725864123579513497862297568341142839657938675214756214938";
+            int?[,] givens = new int?[9, 9];
+            for (int i = 0; i < 81; i++)
+                givens[i / 9, i % 9] = puzzle[i] == '.' ? (int?)null : puzzle[i] - '0';
             for (int seed = 1; seed < 10; seed++)
             {
-                int?[,] grid = new int?[9, 9];
-                for (int i = 0; i < 81; i++)
-                    grid[i / 9, i % 9] = puzzle[i] == '.' ? (int?)null : puzzle[i] - '0';
+                int?[,] grid = (int?[,])givens.Clone();
                 new StrategyMultipleChecks { InitSeed = seed }.Solve(grid);
                 Assert.Equal(solution, string.Concat(grid.Cast<int?>()));
             }
